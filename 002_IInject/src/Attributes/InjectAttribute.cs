@@ -1,0 +1,11 @@
+using System;
+
+namespace IInject.Attributes
+{
+    public class InjectAttribute : Attribute
+    {
+        public InjectAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Declares a descriptor class that has only an empty public constructor.
+ */
+namespace IInject.Reflection
+{
+    public class ReflectionTypeDescriptor
+    {
+        public ReflectionTypeDescriptor()
+        {
+        }
+    }
+}
