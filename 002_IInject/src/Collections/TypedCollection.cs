@@ -53,6 +53,12 @@ namespace IInject.Collections
             DoUntil(() => _collection.TryAdd(type, item));
         }
 
+        protected void AddOrUpdate(Type type, T item, Func<T, T> update)
+        {
+            // Stores item for a new type, or replaces the stored item with update's result.
+            _collection.AddOrUpdate(type, item, (key, existing) => update(existing));
+        }
+
         public bool Remove(Type type)
         {
             var result = false;

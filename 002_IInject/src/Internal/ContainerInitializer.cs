@@ -21,6 +21,9 @@ namespace IInject.Internal
 
 			container.Registry.Add(
 				new EnumerableContextRegistry(container));
+
+			container.Registry.Add(
+				new KeyedEnumerableContextRegistry(container));
 		}
 	}
 }

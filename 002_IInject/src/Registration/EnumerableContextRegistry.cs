@@ -76,7 +76,7 @@ namespace IInject.Registration
 		/// <returns></returns>
 		public override bool Register(Type from, IEnumerable<RegistryContext> contexts)
 		{
-			if (contexts.Count() > 0)
+			if (contexts.Count() > 0 && contexts.First().Key == null)
 			{
 				Add(from, contexts);
 				return true;

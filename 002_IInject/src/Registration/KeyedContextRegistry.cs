@@ -38,9 +38,10 @@ namespace IInject.Registration
         {
             if(context.Key != null)
             {
-                // Stores a one-element array; the underlying Add keeps an existing entry, so a
-                // second keyed registration for the type leaves the first one in place.
-                base.Add(from, new[] { Tuple.Create(context.Key, context) });
+                // Appends the key and context pair to the type's sequence, so each key of a type
+                // keeps its own registration.
+                var pairs = new[] { Tuple.Create(context.Key, context) };
+                base.AddOrUpdate(from, pairs, existing => existing.Concat(pairs).ToArray());
                 return true;
             }
             return false;

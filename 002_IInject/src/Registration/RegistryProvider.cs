@@ -55,4 +55,11 @@ namespace IInject.Resolution
 
         TDependency Build(RegistryContext context);
     }
+
+    /// <summary>
+    /// Resolves <see cref="TypeDependency"/> trees from the container's registrations
+    /// </summary>
+    public interface ITypeDependencyResolver : IDependencyResolver<TypeDependency>
+    {
+    }
 }

@@ -44,10 +44,24 @@ namespace IInject.Resolution
     }
 
     /// <summary>
+    /// Builds a <see cref="TypeDependency"/> from a registry context
+    /// </summary>
+    public interface ITypeDependencyBuilder : IDependencyBuilder<TypeDependency, IInject.Registration.RegistryContext>
+    {
+    }
+
+    /// <summary>
     /// A dependency selector helps determine what to use for construction purposes
     /// </summary>
     public interface IDependencySelector<T>
     {
         T Select(TypeDependency type);
+    }
+
+    /// <summary>
+    /// Selects the constructor used to create a type
+    /// </summary>
+    public interface IConstructorSelector : IDependencySelector<ConstructorDependency>
+    {
     }
 }
