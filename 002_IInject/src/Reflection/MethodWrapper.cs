@@ -135,7 +135,7 @@ namespace IInject.Reflection
 					if(values[i] == null)
 						continue;
 
-					if(Parameters[i].Type != values[i].GetType())
+					if(!Parameters[i].Type.IsAssignableFrom(values[i].GetType()))
 						return false;
 
 					Parameters[i].Value = values[i];

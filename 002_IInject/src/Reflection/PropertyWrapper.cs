@@ -1,7 +1,8 @@
 /*
  * Wraps reflection members behind a small base that exposes a name and a type and forwards
- * hashing, equality and text to the wrapped item. Property adds read and write helpers over a
- * PropertyInfo and caches the Method wrappers for its accessors.
+ * hashing and text to the wrapped item; two wrappers are equal when they wrap the same item.
+ * Property adds read and write helpers over a PropertyInfo and caches the Method wrappers for its
+ * accessors.
  */
 using System;
 using System.Reflection;
@@ -30,7 +31,8 @@ namespace IInject.Reflection
 
         public override bool Equals(object obj)
         {
-            return WrappedItem.Equals(obj);
+            var other = obj as ReflectionWrapper<TItem>;
+            return other != null && WrappedItem.Equals(other.WrappedItem);
         }
 
         public override string ToString()
