@@ -123,6 +123,10 @@ namespace IInject.Tests
             var template = new ResourceManager("IInject.Properties.Resources", typeof(Container).Assembly)
                 .GetString("CannotResolveConsctuctorMessage");
             Assert.Equal(string.Format(template, typeof(NeedsClock).FullName), ex.Message);
+
+            container.Set(typeof(Point));
+            ex = Assert.Throws<Exception>(() => container.Get(typeof(Point)));
+            Assert.Equal(string.Format(template, typeof(Point).FullName), ex.Message);
         }
 
         [Fact]
@@ -188,6 +192,7 @@ namespace IInject.Tests
             container.Set<IDisposable, Resource>(Scope.Singleton);
             var built = (Resource)container.Get<IDisposable>();
 
+            container.Dispose();
             container.Dispose();
 
             Assert.True(given.Disposed);

@@ -51,6 +51,11 @@ namespace IInject.Tests
         public NeedsClock(Clock clock) { }
     }
 
+    public struct Point
+    {
+        public Point(int x) { }
+    }
+
     public class Consumer
     {
         public ILogger Logger { get; set; }

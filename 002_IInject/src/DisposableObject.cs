@@ -19,9 +19,9 @@ namespace IInject
 
         public virtual void Dispose()
         {
-            // A second call, or a call made from within cleanup, throws ObjectDisposedException
-            // instead of running cleanup again.
-            if (this.AssertNotDisposedOrDisposing())
+            // A second call, or a call made from within cleanup, returns without running cleanup
+            // again.
+            if (!this.IsDisposed && !this.IsDisposing)
             {
                 this.IsDisposing = true;
                 this.Dispose(true);

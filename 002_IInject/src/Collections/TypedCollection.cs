@@ -38,9 +38,10 @@ namespace IInject.Collections
 
         public T Get(Type type)
         {
-            if(_collection.ContainsKey(type))
+            T item;
+            if(_collection.TryGetValue(type, out item))
             {
-                return _collection[type];
+                return item;
             }
 
             return default(T);

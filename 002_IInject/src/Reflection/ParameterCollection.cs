@@ -15,6 +15,8 @@ namespace IInject.Reflection
 
         public ParameterCollection(MethodBase method, ParameterProvider provider)
         {
+            OwningMethod = method;
+            ParameterProvider = provider;
             var parameters = method.GetParameters();
             for (int i = 0; i < parameters.Length; i++)
             {

@@ -34,8 +34,9 @@ namespace IInject.Resolution
         protected virtual System.Reflection.ConstructorInfo[] GetConstructors(Type type)
         {
             // Type.GetConstructor with EmptyTypes finds the public instance constructor with no
-            // parameters and yields null when there is none.
-            return new[] { type.GetConstructor(Type.EmptyTypes) };
+            // parameters and yields null when there is none, which gives an empty array.
+            var ctor = type.GetConstructor(Type.EmptyTypes);
+            return ctor == null ? new System.Reflection.ConstructorInfo[0] : new[] { ctor };
         }
 
         protected virtual ConstructorDependency Select(System.Reflection.ConstructorInfo[] ctors)
