@@ -162,8 +162,7 @@ namespace IInject.Diagnostics {
             {
                 writer.WriteLine();
                 var properties = context.Properties;
-                var arrayLength = properties.Count;
-                for (var i = 0; i < arrayLength; i++)
+                for (var i = 0; i < properties.Count; i++)
                 {
                     writer.WriteLine("Properties[{0}]: Name: '{1}' Type: {2}", i, properties[i].Property.Name, properties[i].Property.PropertyType.FullName);
                 }

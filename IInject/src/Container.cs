@@ -83,8 +83,7 @@ namespace IInject
 		public virtual object Get(Type type)
 		{
 			var dependency = Resolver.Resolve(type, null);
-			var instance = Activator.Activate(dependency);
-			return instance;
+			return Activator.Activate(dependency);
 		}
 
 		/// <summary>
@@ -96,8 +95,7 @@ namespace IInject
 		public virtual object Get(Type type, string key)
 		{
 			var dependency = Resolver.Resolve(type, key);
-			var instance = Activator.Activate(dependency);
-			return instance;
+			return Activator.Activate(dependency);
 		}
 
 		/// <summary>
@@ -167,8 +165,7 @@ namespace IInject
 		/// <returns> </returns>
 		public virtual IContextBuilder<T> Map<T>()
 		{
-			var contextBuilder = new GenericContextBuilder<T>(this);
-			return contextBuilder;
+			return new GenericContextBuilder<T>(this);
 		}
 
 		public virtual IContainer Map<T>(Action<IContextBuilder<T>> registerAction)
@@ -189,9 +186,8 @@ namespace IInject
 		public virtual IContextBuilder<TFrom> Map<TFrom, TTo>()
 			where TTo : class, TFrom
 		{
-			var contextBuilder = new GenericContextBuilder<TFrom>(this)
+			return new GenericContextBuilder<TFrom>(this)
 								 .To<TTo>();
-			return contextBuilder;
 		}
 
 		/// <summary>
@@ -201,8 +197,7 @@ namespace IInject
 		/// <returns> </returns>
 		public virtual IContextBuilder Map(Type type)
 		{
-			var contextBuilder = new DefaultContextBuilder(type, this);
-			return contextBuilder;
+			return new DefaultContextBuilder(type, this);
 		}
 
 		/// <summary>
@@ -582,8 +577,7 @@ namespace IInject
 		/// <returns></returns>
 		protected virtual IRegistryProvider GetRegistryProvider()
 		{
-			var registryProvider = new DefaultRegistryProvider(this);
-			return registryProvider;
+			return new DefaultRegistryProvider(this);
 		}
 
 		/// <summary>
@@ -592,8 +586,7 @@ namespace IInject
 		/// <returns></returns>
 		protected virtual ITypeDependencyResolver GetDependencyResolver()
 		{
-			var defaultDependencyResolver = new DefaultDependencyResolver(this);
-			return defaultDependencyResolver;
+			return new DefaultDependencyResolver(this);
 		}
 
 		/// <summary>
@@ -602,8 +595,7 @@ namespace IInject
 		/// <returns></returns>
 		protected virtual ITypeDependencyActivator GetDependencyActivator()
 		{
-			var defaultDependencyActivator = new DefaultDependencyActivator();
-			return defaultDependencyActivator;
+			return new DefaultDependencyActivator();
 		}
 
 		/// <summary>

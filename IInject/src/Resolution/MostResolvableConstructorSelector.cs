@@ -49,9 +49,8 @@ namespace IInject.Resolution
 				return base.GetConstructors(type);
 			}
 
-			var ctors = type.GetConstructors();
 			return
-				ctors
+				type.GetConstructors()
 					.OrderByDescending(c => c.GetParameters().Count())
 					.ToArray();
 		}
